@@ -32,10 +32,8 @@ internal static class Program
             contextApp.ActionArgsEndpoint = newEndpoint;
         }
         //Initialize Forms
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        ApplicationConfiguration.Initialize();
 
         //Run
         Application.Run(new UserMainForm(contextApp));

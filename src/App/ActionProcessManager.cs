@@ -15,6 +15,7 @@ internal class ActionProcessManager
     {
         DeviceManagerParameters? deviceManagerParameters = null;
         ActionResult? actionResult = null;
+        bool isActivityToShow = false;
         try
         {
             updateInfo?.Invoke("Action.RetreiveInfo");
@@ -28,8 +29,8 @@ internal class ActionProcessManager
             }
 
             //Run activity monitoring
-            bool isActivityToShow = !string.IsNullOrWhiteSpace(deviceManagerParameters.ActivityEndpoint);
-            using Task task = Task.Run(() =>
+            isActivityToShow = !string.IsNullOrWhiteSpace(deviceManagerParameters.ActivityEndpoint);
+            Task task = Task.Run(() =>
             {
                 while (isActivityToShow)
                 {
@@ -90,6 +91,11 @@ internal class ActionProcessManager
                 DeviceManagerParameters = deviceManagerParameters
             };
         }
+        finally
+        {
+            //Stop activity monitoring on every way out
+            isActivityToShow = false;
+        }
     }
 
     private static void HandleException(DeviceManagerParameters? deviceManagerParameters, ActionResult? actionResult, Exception exception)
@@ -101,7 +107,7 @@ internal class ActionProcessManager
         }
         catch { }
         string logDirectory = Path.Combine(CoreHelper.GetDefaultDataFolder(), "Log");
-        CoreHelper.CreateDirectoryRecursive(logDirectory);
+        DeviceManagerHelper.CreateDirectoryRecursive(logDirectory);
         CoreHelper.DeleteFiles(logDirectory, 10);
         var jsonErrorReport = Newtonsoft.Json.JsonConvert.SerializeObject(errorReport);
         File.WriteAllText(Path.Combine(logDirectory, "LorberenDeviceManager-Error-" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".log"), jsonErrorReport);

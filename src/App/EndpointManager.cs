@@ -17,7 +17,7 @@ public class EndpointManager
                 var jsonPostData = JsonConvert.SerializeObject(postData);
                 request.Content = new StringContent(jsonPostData, Encoding.UTF8, "application/json");
             }
-            var response = client.Send(request);
+            var response = client.SendAsync(request).Result;
             if (response == null || !response.IsSuccessStatusCode) throw new EndpointManagerException($"Error while sending information to {endpoint}, statusCode={response?.StatusCode}", null);
         }
         catch(EndpointManagerException) { throw; }
@@ -35,7 +35,7 @@ public class EndpointManager
                 var jsonPostData = JsonConvert.SerializeObject(postData);
                 request.Content = new StringContent(jsonPostData, Encoding.UTF8, "application/json");
             }
-            var result = client.Send(request).Content.ReadFromJsonAsync<T>();
+            var result = client.SendAsync(request).Result.Content.ReadFromJsonAsync<T>();
             result.Wait();
             if (result.Result == null) throw new EndpointManagerException("Error while sending information to " + endpoint + ", response is null", null);
             return result.Result;

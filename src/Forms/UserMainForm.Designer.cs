@@ -92,7 +92,6 @@ partial class UserMainForm
             this.Controls.Add(this.imgLogoLorberen);
             this.FormBorderStyle = FormBorderStyle.None;
             this.MaximizeBox = false;
-            this.MdiChildrenMinimizedAnchorBottom = false;
             this.Name = "UserMainForm";
             this.Load += UserMainForm_Load;
             this.Shown += UserMainForm_Shown;

@@ -1,0 +1,9 @@
+namespace Lorberen.DeviceManager.App.Entities;
+
+public enum DeviceManagerResultStatusEnum
+{
+    Completed,
+    ApplicationMinimumVersionNotMet,
+    EndpointException,
+    UnexceptedException
+}

@@ -1,0 +1,8 @@
+namespace Lorberen.DeviceManager.Core;
+
+public enum ActionResultStatusEnum
+{
+    Success,
+    DeviceWarning,
+    DeviceError
+}
