@@ -13,15 +13,18 @@ public class ActionProcessManagerTests
 {
     private const string StandInType = "StandInTest";
 
-    [Fact]
-    public void RunsTheDeviceActionForThePatientAndPostsItsResult()
+    [Theory]
+    [InlineData("P-run", ActionResultStatusEnum.Success)]
+    [InlineData("", ActionResultStatusEnum.DeviceError)]
+    public void RunsTheDeviceActionForThePatientAndPostsItsResult(string patientID, ActionResultStatusEnum expected)
     {
-        using var endpoint = new TestEndpoint(StandInType, "P-run");
+        //The device application exits non-zero without a patient
+        using var endpoint = new TestEndpoint(StandInType, patientID);
         var result = ActionProcessManager.ProcessAction(endpoint.Url + "action", null);
 
         Assert.Equal(DeviceManagerResultStatusEnum.Completed, result.DeviceManagerStatus);
-        Assert.Equal(ActionResultStatusEnum.Success, result.ActionResult!.ActionStatus);
-        Assert.Contains("\"ActionStatusString\":\"Success\"", endpoint.PostsTo("result").Single());
+        Assert.Equal(expected, result.ActionResult!.ActionStatus);
+        Assert.Contains("\"ActionStatusString\":\"" + expected + "\"", endpoint.PostsTo("result").Single());
         Assert.NotEmpty(endpoint.PostsTo("activity"));
     }
 

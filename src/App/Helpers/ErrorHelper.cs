@@ -16,7 +16,7 @@ internal class ErrorHelper
             DeviceManagerParameters = deviceManagerParameters,
             ActionResult = actionResult,
             ErrorMessage = exception.Message,
-            StackTrace = exception.ToString(),
+            Exception = exception.ToString(),
             Version = Assembly.GetExecutingAssembly().GetName().Version?.ToString(),
             Time = DateTime.Now
         };
