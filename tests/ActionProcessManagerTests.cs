@@ -50,13 +50,12 @@ public class ActionProcessManagerTests
     }
 
     [Theory]
-    [InlineData("9.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.ApplicationMinimumVersionNotMet)]
-    [InlineData("1.0", HttpStatusCode.InternalServerError, DeviceManagerResultStatusEnum.EndpointException)]
-    [InlineData("1.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.UnexceptedException)]
-    public void EveryWayOutStopsTheActivityAndReportsItsOwnStatus(string minimumVersion, HttpStatusCode resultStatus, DeviceManagerResultStatusEnum expected)
+    [InlineData(StandInType, "9.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.ApplicationMinimumVersionNotMet)]
+    [InlineData(StandInType, "1.0", HttpStatusCode.InternalServerError, DeviceManagerResultStatusEnum.EndpointException)]
+    [InlineData("NoDeviceApplication", "1.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.UnexceptedException)]
+    public void EveryWayOutStopsTheActivityAndReportsItsOwnStatus(string deviceActionType, string minimumVersion, HttpStatusCode resultStatus, DeviceManagerResultStatusEnum expected)
     {
-        //The last case runs a device action type that no device application is set for
-        using var endpoint = new TestEndpoint(resultStatus == HttpStatusCode.OK ? "NoDeviceApplication" : StandInType, "P-out", minimumVersion);
+        using var endpoint = new TestEndpoint(deviceActionType, "P-out", minimumVersion);
         endpoint.ResultStatus = resultStatus;
         var result = ActionProcessManager.ProcessAction(endpoint.Url + "action", null);
 
