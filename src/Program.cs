@@ -17,7 +17,7 @@ internal static class Program
         if (IsProcessAlreadyRunning()) return;
 
         string[] args = Environment.GetCommandLineArgs();
-        if (args.Length <= 1) return;
+        if (args.Length <= 1 || args[1].Length < "lorberen://".Length) return;
 
         //Parse action args
         var contextApp = new ContextApp()
@@ -28,7 +28,7 @@ internal static class Program
         if(!contextApp.ActionArgsEndpoint.ToLower().StartsWith("https://"))
         {
             string newEndpoint = "https://" + contextApp.ActionArgsEndpoint;
-            if(contextApp.ActionArgsEndpoint.ToLower().StartsWith("localhost")) newEndpoint = "http://" + contextApp.ActionArgsEndpoint;
+            if(Uri.TryCreate("http://" + contextApp.ActionArgsEndpoint, UriKind.Absolute, out Uri? uri) && uri.Host == "localhost") newEndpoint = "http://" + contextApp.ActionArgsEndpoint;
             contextApp.ActionArgsEndpoint = newEndpoint;
         }
         //Initialize Forms

@@ -1,6 +1,5 @@
 using System.Configuration;
 using System.Diagnostics;
-using System.Net;
 using Lorberen.DeviceManager.App;
 using Lorberen.DeviceManager.App.Entities;
 using Lorberen.DeviceManager.Core;
@@ -14,12 +13,13 @@ public class ActionProcessManagerTests
     private const string StandInType = "StandInTest";
 
     [Theory]
-    [InlineData("P-run", ActionResultStatusEnum.Success)]
-    [InlineData("", ActionResultStatusEnum.DeviceError)]
-    public void RunsTheDeviceActionForThePatientAndPostsItsResult(string patientID, ActionResultStatusEnum expected)
+    [InlineData("P-run", null, ActionResultStatusEnum.Success)]
+    [InlineData("", null, ActionResultStatusEnum.DeviceError)]
+    [InlineData("P-run", "activity", ActionResultStatusEnum.Success)]
+    public void RunsTheDeviceActionForThePatientAndPostsItsResult(string patientID, string? failingPath, ActionResultStatusEnum expected)
     {
-        //The device application exits non-zero without a patient
-        using var endpoint = new TestEndpoint(StandInType, patientID);
+        //The device application exits non-zero without a patient; failed activity posts don't fail the action
+        using var endpoint = new TestEndpoint(StandInType, patientID) { FailingPath = failingPath };
         var result = ActionProcessManager.ProcessAction(endpoint.Url + "action", null);
 
         Assert.Equal(DeviceManagerResultStatusEnum.Completed, result.DeviceManagerStatus);
@@ -50,13 +50,12 @@ public class ActionProcessManagerTests
     }
 
     [Theory]
-    [InlineData(StandInType, "9.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.ApplicationMinimumVersionNotMet)]
-    [InlineData(StandInType, "1.0", HttpStatusCode.InternalServerError, DeviceManagerResultStatusEnum.EndpointException)]
-    [InlineData("NoDeviceApplication", "1.0", HttpStatusCode.OK, DeviceManagerResultStatusEnum.UnexceptedException)]
-    public void EveryWayOutStopsTheActivityAndReportsItsOwnStatus(string deviceActionType, string minimumVersion, HttpStatusCode resultStatus, DeviceManagerResultStatusEnum expected)
+    [InlineData(StandInType, "9.0", null, DeviceManagerResultStatusEnum.ApplicationMinimumVersionNotMet)]
+    [InlineData(StandInType, "1.0", "result", DeviceManagerResultStatusEnum.EndpointException)]
+    [InlineData("NoDeviceApplication", "1.0", null, DeviceManagerResultStatusEnum.UnexceptedException)]
+    public void EveryWayOutStopsTheActivityAndReportsItsOwnStatus(string deviceActionType, string minimumVersion, string? failingPath, DeviceManagerResultStatusEnum expected)
     {
-        using var endpoint = new TestEndpoint(deviceActionType, "P-out", minimumVersion);
-        endpoint.ResultStatus = resultStatus;
+        using var endpoint = new TestEndpoint(deviceActionType, "P-out", minimumVersion) { FailingPath = failingPath };
         var result = ActionProcessManager.ProcessAction(endpoint.Url + "action", null);
 
         Assert.Equal(expected, result.DeviceManagerStatus);

@@ -9,14 +9,14 @@ using Newtonsoft.Json;
 namespace Lorberen.DeviceManager.Tests;
 
 /// <summary>
-/// The web application's endpoints on a free localhost port: answers the action's parameters at /action, records every POST
+/// The web application's endpoints on a free localhost port: answers the action's parameters at /action, records every POST, fails the posts to FailingPath
 /// </summary>
 internal sealed class TestEndpoint : IDisposable
 {
     private readonly HttpListener listener = new HttpListener();
     public string Url { get; }
     public ConcurrentQueue<(string Path, string Body)> Posts { get; } = new ConcurrentQueue<(string Path, string Body)>();
-    public HttpStatusCode ResultStatus { get; set; } = HttpStatusCode.OK;
+    public string? FailingPath { get; set; }
 
     public TestEndpoint(string deviceActionType, string patientID, string minimumVersion = "1.0")
     {
@@ -42,7 +42,7 @@ internal sealed class TestEndpoint : IDisposable
                 var context = this.listener.GetContext();
                 string path = context.Request.Url.AbsolutePath.Trim('/');
                 this.Posts.Enqueue((path, new StreamReader(context.Request.InputStream).ReadToEnd()));
-                context.Response.StatusCode = (int)(path == "result" ? this.ResultStatus : HttpStatusCode.OK);
+                context.Response.StatusCode = (int)(path == this.FailingPath ? HttpStatusCode.InternalServerError : HttpStatusCode.OK);
                 byte[] answer = Encoding.UTF8.GetBytes(path == "action" ? parameters : "");
                 context.Response.OutputStream.Write(answer, 0, answer.Length);
                 context.Response.Close();

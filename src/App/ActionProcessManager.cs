@@ -34,7 +34,12 @@ internal class ActionProcessManager
             {
                 while (isActivityToShow)
                 {
-                    EndpointManager.PostToEndpoint(deviceManagerParameters.ActivityEndpoint, new { });
+                    //A failed activity post neither stops the monitoring nor fails the action
+                    try
+                    {
+                        EndpointManager.PostToEndpoint(deviceManagerParameters.ActivityEndpoint, new { });
+                    }
+                    catch (EndpointManagerException) { }
                     Thread.Sleep(deviceManagerParameters.ActivityTimeoutSecond * 1000);
                 }
                 Console.WriteLine("Activity monitoring stopped");

@@ -10,14 +10,14 @@ public class EndpointManager
     {
         try
         {
-            HttpClient client = new HttpClient();
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, endpoint);
+            using HttpClient client = new HttpClient();
+            using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, endpoint);
             if (postData != null)
             {
                 var jsonPostData = JsonConvert.SerializeObject(postData);
                 request.Content = new StringContent(jsonPostData, Encoding.UTF8, "application/json");
             }
-            var response = client.SendAsync(request).Result;
+            using var response = client.SendAsync(request).Result;
             if (response == null || !response.IsSuccessStatusCode) throw new EndpointManagerException($"Error while sending information to {endpoint}, statusCode={response?.StatusCode}", null);
         }
         catch(EndpointManagerException) { throw; }
@@ -28,14 +28,15 @@ public class EndpointManager
     {
         try
         {
-            HttpClient client = new HttpClient();
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, endpoint);
+            using HttpClient client = new HttpClient();
+            using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, endpoint);
             if (postData != null)
             {
                 var jsonPostData = JsonConvert.SerializeObject(postData);
                 request.Content = new StringContent(jsonPostData, Encoding.UTF8, "application/json");
             }
-            var result = client.SendAsync(request).Result.Content.ReadFromJsonAsync<T>();
+            using var response = client.SendAsync(request).Result.EnsureSuccessStatusCode();
+            var result = response.Content.ReadFromJsonAsync<T>();
             result.Wait();
             if (result.Result == null) throw new EndpointManagerException("Error while sending information to " + endpoint + ", response is null", null);
             return result.Result;

@@ -95,6 +95,7 @@ public partial class UserMainForm : Form
             contextApp?.DeviceManagerResult?.ActionResult?.ActionStatus == ActionResultStatusEnum.Success)
         {
             Application.Exit();
+            return;
         }
 
         //On complete with error or critical error
